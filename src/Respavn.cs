@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Once "PLAYER" is over 100 units away, spawns a fresh copy of objname from Resources at reP/reR
+/// and hands it tempExitObj. Then destroys itself. The prefab must carry AI.
+/// </summary>
+public class Respavn : MonoBehaviour
+{
+	public Vector3 reP;
+	public Vector3 reR;
+	public Transform tempExitObj;
+	public string objname;
+	private float distanceMin;
+	private GameObject target;
+	// Use this for initialization
+	void Start()
+	{
+		distanceMin = 100;
+		target = GameObject.Find("PLAYER");
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		float dd = Vector3.Distance(target.transform.position, transform.position);
+
+		if (dd > distanceMin)
+		{
+
+			GameObject clone = (GameObject)Instantiate(Resources.Load(objname, typeof(GameObject)));
+			clone.transform.position = new Vector3(reP.x, reP.y, reP.z);
+			clone.transform.eulerAngles = new Vector3(reR.x, reR.y, reR.z);
+			clone.name = objname;
+			clone.GetComponent<AI>().exitObj = tempExitObj.gameObject;
+			Destroy(gameObject);
+
+
+		}
+
+	}
+}
