@@ -1,0 +1,2 @@
+using UnityEngine;
+public static partial class Scenes { static void Level() { } }
