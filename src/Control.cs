@@ -191,11 +191,12 @@ public class Control : MonoBehaviour
     }
 
 	/// <summary>
-	/// Level-complete path: shows the completion sprite, unlocks the next level and freezes time,
-	/// with no return timer.
+	/// Level-complete path: shows the completion sprite, unlocks the next level, saves the level's
+	/// points and freezes time, with no return timer.
 	/// </summary>
 	public void PauseCall(){
 		Pause = true;
+		PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score", 0) + score);
 		screenFader.fadeState = ScreenFader.FadeState.Pausa;
 		LevelUnLocker temp = FindObjectOfType<LevelUnLocker>();
 		control.spriteLevelCompl.SetActive(true);

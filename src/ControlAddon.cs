@@ -60,7 +60,10 @@ public class ControlAddon : MonoBehaviour
             }
         }
         if(myUpdate)
+        {
             ControlSpeed();
+            ControlStation();
+        }
     }
 
     private void ControlSpeed()

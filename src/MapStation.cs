@@ -184,7 +184,8 @@ public class MapStation : MonoBehaviour {
 	
 	/// <summary>
 	/// Called per station. In record mode it logs each station's km and writes the level's file
-	/// after targetStations entries; otherwise it only counts stations.
+	/// after targetStations entries; otherwise it counts stations and completes the level at
+	/// targetStations.
 	/// </summary>
 	public void AddKMST(string n)
 	{
@@ -239,6 +240,8 @@ public class MapStation : MonoBehaviour {
 				currKM = 0;
 				// Wraps to 1, not 0 as record mode does, and restarts the distance.
 				station = 1;
+				// The line's last station completes the level.
+				Control.control.PauseCall();
 			}
 		}
 	}

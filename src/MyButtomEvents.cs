@@ -205,7 +205,7 @@ public class MyButtomEvents : MonoBehaviour
 
         if (nameIn == "Level9")
         {
-            Global.reverse = true;
+            Global.reverse = false;
             Debug.Log(Global.reverse);
             if (lC.GetLockLevel(8))
             {

@@ -29,6 +29,8 @@ public class Waypoint : MonoBehaviour {
 		}
 	
 	
+	void Awake() { AwakeC(); }
+
 	void AwakeC ()
         {
         gameObject.GetComponent<Renderer>().enabled = false;
