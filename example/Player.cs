@@ -97,7 +97,7 @@ public static class Player
         {
             var r = g.GetComponent<Renderer>();
             var t = g.GetComponent<TextMesh>();
-            if (!(r && r.enabled) && !t) continue;
+            if (r ? !r.enabled : !t) continue;
             s.Append("\n  " + g.name);
             if (r is SpriteRenderer sr && sr.sprite) s.Append(" [" + sr.sprite.name + "]");
             if (r && r.sharedMaterial && !r.sharedMaterial.color.Equals(Color.white)) s.Append(" (" + r.sharedMaterial.color + ")");

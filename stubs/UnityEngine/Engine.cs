@@ -154,25 +154,22 @@ namespace UnityEngine
 
         static bool Body(Collider c) => c.GetComponent<Rigidbody>() is Rigidbody r && r.detectCollisions;
 
-        static bool Overlap(BoxCollider a, BoxCollider b)
-        {
-            Vector3 a0 = a.Min, a1 = a.Max, b0 = b.Min, b1 = b.Max;
-            return a0.x <= b1.x && b0.x <= a1.x && a0.y <= b1.y && b0.y <= a1.y && a0.z <= b1.z && b0.z <= a1.z;
-        }
-
         /// <summary>OnTriggerEnter to both objects when two boxes start to overlap and one of them has a Rigidbody.</summary>
         static void Triggers()
         {
-            var boxes = Colliders().ToList();
+            var boxes = Colliders().Select(c => (box: c, body: Body(c), min: c.Min, max: c.Max)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             var enters = new List<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
             {
-                if (!Body(boxes[i])) continue;
+                var a = boxes[i];
+                if (!a.body) continue;
                 for (int j = 0; j < boxes.Count; j++)
                 {
-                    if (i == j || (j < i && Body(boxes[j])) || !Overlap(boxes[i], boxes[j])) continue;
-                    var pair = (boxes[i], boxes[j]);
+                    var b = boxes[j];
+                    if (i == j || (j < i && b.body) || a.min.x > b.max.x || b.min.x > a.max.x || a.min.y > b.max.y || b.min.y > a.max.y
+                        || a.min.z > b.max.z || b.min.z > a.max.z) continue;
+                    var pair = (a.box, b.box);
                     now.Add(pair);
                     if (!overlaps.Contains(pair)) enters.Add(pair);
                 }
