@@ -55,11 +55,6 @@ public static partial class Scenes
         control.screenFader = fader;
         Obj("Dashboard", 0, -4.5f, 0.5f, gui).Sprite("dashboard").Add<OrderAndLayer>(o => o.Order = 5);
 
-        var addon = Obj("AddonControl").Add<ControlAddon>();
-        addon.engine = (SpriteRenderer)Sign("EngineWarning", -3, 2);
-        addon.stationFailed = Sign("StationFailed", 0, 2);
-        addon.stopFailed = Sign("StopFailed", 0, 2.5f);
-        addon.engineFailed = Sign("EngineFailed", 0, 1.5f);
 
         // ---- the train: head car, two cars following it, the tail marker, and the Train body with the cab camera ----
         var body = Obj("Train", X(ExitAhead));
@@ -94,6 +89,13 @@ public static partial class Scenes
         }
         Obj("TrainEnd", 0, 0, -4, previous, "end").Box(2, 2, 2).Add<Rigidbody>();
         control.traindoor = doors;
+
+        // After the Train, so that the return to Menu3 restores the time scale after the Train's last Lose of that frame.
+        var addon = Obj("AddonControl").Add<ControlAddon>();
+        addon.engine = (SpriteRenderer)Sign("EngineWarning", -3, 2);
+        addon.stationFailed = Sign("StationFailed", 0, 2);
+        addon.stopFailed = Sign("StopFailed", 0, 2.5f);
+        addon.engineFailed = Sign("EngineFailed", 0, 1.5f);
 
         // ---- the track: path points (counted from the end when reversed), side and map triggers ----
         var points = Obj("Points");

@@ -11,6 +11,9 @@ public static partial class Scenes
         Engine.scenes["Menu1"] = Menu1;
         Engine.scenes["Menu2"] = Menu2;
         Engine.scenes["Menu3"] = Menu3;
+        Engine.scenes["Screen1"] = () => TitleScreen<Screen1>("play_bt");
+        Engine.scenes["Screen2"] = () => TitleScreen<Screen2>("MoreGames");
+        Engine.scenes["Screen3"] = () => TitleScreen<Screen3>("back_bt", "ok_bt");
         foreach (var n in new[] { "Game", "Game1", "Game2", "Game3", "Game4", "Game5", "Game6" }) Engine.scenes[n] = Level;
     }
 
@@ -102,5 +105,23 @@ public static partial class Scenes
             Text("Label" + (i + 1), "", 0, 0, b);
         }
         MenuButton("Back", -6, -4);
+    }
+
+    // ---- the old title flow ----
+
+    /// <summary>A title screen: its script with a click sound, a GUI camera, a ScreenFader with its text, and its buttons.</summary>
+    static void TitleScreen<T>(params string[] buttons) where T : MonoBehaviour, new()
+    {
+        var cam = Cam("GUICamera", 0, 0, -10, "MainCamera");
+        var fader = Obj("Fader", 0, 0, -1).Add<ScreenFader>();
+        fader.sprite = fader.gameObject.Add<SpriteRenderer>(r => r.sprite = new Sprite("black"));
+        fader.text = Text("FaderText", "Loading...", 0, 0, fader.gameObject).gameObject.Add<MeshRenderer>();
+        var screen = Obj(typeof(T).Name);
+        screen.Add<AudioSource>();
+        var script = screen.Add<T>();
+        foreach (var f in new[] { "Butt", "screenFader", "GUICam" })
+            typeof(T).GetField(f).SetValue(script, f == "Butt" ? new AudioClip("button") : f == "GUICam" ? cam : (object)fader);
+        for (int i = 0; i < buttons.Length; i++) Button(buttons[i], -3 + 6 * i, -2);
+        if (!Resources.Load("Music_intro")) Engine.Prefab("Music_intro", Obj("Music_intro").Add<AudioSource>(a => a.clip = new AudioClip("intro")).gameObject);
     }
 }
