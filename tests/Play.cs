@@ -44,6 +44,14 @@ public abstract class Play : IDisposable
     /// <summary>Full throttle from the first station, then the brake held: the train stops 1 to 7 units past the second station's Exit.</summary>
     protected static void ToNextStation() => Do("press acceleration_btn 1", "wait 1270", "release", "press stop_btn", "wait 800", "release");
 
+    /// <summary>On from the second station under the speed zone's limit, until the last station completes the level and freezes time.</summary>
+    protected static void ToLastStation()
+    {
+        ToNextStation();
+        Do("press acceleration_btn -1.3");
+        Until(() => Time.timeScale == 0);
+    }
+
     /// <summary>Runs frames until the condition holds, failing after a bound.</summary>
     protected static void Until(System.Func<bool> done, int frames = 4000)
     {
