@@ -11,11 +11,20 @@ public static class Player
 {
     public static void Main(string[] args)
     {
-        Boot(args.Length > 0 ? args[0] : "Menu1");
+        Scenes.Register();
+        string first = args.Length > 0 ? args[0] : "Menu1";
+        if (!Engine.scenes.ContainsKey(first))
+        {
+            Console.WriteLine("unknown scene " + first + "; scenes: " + string.Join(", ", Engine.scenes.Keys));
+            Environment.Exit(1);
+        }
+        Boot(first);
         Console.WriteLine("scene " + Engine.scene + " (commands: tap, press, release, wait, key, show, inspect, quit)");
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
-            if (line.Trim().Length > 0) Console.WriteLine(Exec(line));
+            if (line.Trim().Length > 0)
+                try { Console.WriteLine(Exec(line)); }
+                catch (FormatException) { Console.WriteLine("a number was expected: " + line); }
         Console.WriteLine("bye");
     }
 
@@ -24,7 +33,6 @@ public static class Player
     {
         Engine.Reset();
         Scenes.Register();
-        if (!Engine.scenes.ContainsKey(scene)) throw new ArgumentException("unknown scene " + scene);
         Engine.LoadScene(scene);
     }
 

@@ -54,7 +54,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : base(name)
         {
             transform = new Transform { gameObject = this };
@@ -75,7 +74,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type t) => comps.FirstOrDefault(t.IsInstanceOfType);
         public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
         public T[] GetComponentsInChildren<T>() => Engine.Tree(this, false).SelectMany(g => g.comps).OfType<T>().ToArray();
 
@@ -162,16 +160,15 @@ namespace UnityEngine
             if (value is null) Engine.roots.Add(gameObject); else value.children.Add(this);
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 v = localPosition + localRotation * Vector3.Scale(localScale, p);
             return _parent is null ? v : _parent.TransformPoint(v);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 w)
+        internal Vector3 InverseTransformPoint(Vector3 w)
         {
             Vector3 v = Quaternion.Inverse(localRotation) * ((_parent is null ? w : _parent.InverseTransformPoint(w)) - localPosition);
             return new Vector3(v.x / localScale.x, v.y / localScale.y, v.z / localScale.z);
