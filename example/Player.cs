@@ -108,6 +108,7 @@ public static class Player
             if (r ? !r.enabled : !t) continue;
             s.Append("\n  " + g.name);
             if (r is SpriteRenderer sr && sr.sprite) s.Append(" [" + sr.sprite.name + "]");
+            if (r && r.sharedMaterial && r.sharedMaterial.mainTexture) s.Append(" <" + r.sharedMaterial.mainTexture.name + ">");
             if (r && r.sharedMaterial && !r.sharedMaterial.color.Equals(Color.white)) s.Append(" (" + r.sharedMaterial.color + ")");
             if (t) s.Append(" \"" + t.text.Replace("\n", "\\n") + "\"");
         }
@@ -115,10 +116,13 @@ public static class Player
         return s.ToString();
     }
 
-    /// <summary>The object's position, active state and each component's public state.</summary>
+    /// <summary>The object's position, active state and each component's public state; "NAME N" picks the N-th of that name.</summary>
     public static string Inspect(string name)
     {
-        var g = Engine.Objects(true).FirstOrDefault(o => o.name == name);
+        var words = name.Split(' ');
+        int nth = words.Length > 1 && int.TryParse(words[^1], out nth) ? nth : 1;
+        if (nth > 1 || words[^1] == "1") name = string.Join(" ", words[..^1]);
+        var g = Engine.Objects(true).Where(o => o.name == name).Skip(nth - 1).FirstOrDefault();
         if (!g) return "no object named " + name;
         var s = new System.Text.StringBuilder($"{g.name} at {g.transform.position} rotation {g.transform.eulerAngles} active {g.activeInHierarchy} tag {g.tag}");
         foreach (var c in g.GetComponents<Component>())
@@ -136,6 +140,7 @@ public static class Player
         switch (v)
         {
             case null: return "null";
+            case Material m: return m.name + (m.mainTexture ? "(" + m.mainTexture.name + ")" : "");
             case Object o: return o ? o.name : "null";
             case float f: return f.ToString("0.###");
             case string str: return "\"" + str.Replace("\n", "\\n") + "\"";

@@ -119,8 +119,10 @@ public static partial class Scenes
         var screen = Obj(typeof(T).Name);
         screen.Add<AudioSource>();
         var script = screen.Add<T>();
-        foreach (var f in new[] { "Butt", "screenFader", "GUICam" })
-            typeof(T).GetField(f).SetValue(script, f == "Butt" ? new AudioClip("button") : f == "GUICam" ? cam : (object)fader);
+        void Set(string field, object value) => typeof(T).GetField(field).SetValue(script, value);
+        Set("Butt", new AudioClip("button"));
+        Set("screenFader", fader);
+        Set("GUICam", cam);
         for (int i = 0; i < buttons.Length; i++) Button(buttons[i], -3 + 6 * i, -2);
         if (!Resources.Load("Music_intro")) Engine.Prefab("Music_intro", Obj("Music_intro").Add<AudioSource>(a => a.clip = new AudioClip("intro")).gameObject);
     }
