@@ -49,12 +49,8 @@ public static partial class Scenes
         control.snd1 = Obj("ButtonSound", 0, 0, 0, gui).Add<AudioSource>();
         (control.sound_door, control.Butt, control.ad, control.ad1, control.Toot) =
             (new AudioClip("door"), new AudioClip("button"), new AudioClip("announcement1"), new AudioClip("announcement2"), new AudioClip("horn"));
-        var fader = Obj("Fader", 0, 0, -0.5f, gui).Add<ScreenFader>();
-        fader.sprite = fader.gameObject.Add<SpriteRenderer>(s => s.sprite = new Sprite("black"));
-        fader.text = Text("FaderText", "Loading...", 0, 0, fader.gameObject).gameObject.Add<MeshRenderer>();
-        control.screenFader = fader;
+        control.screenFader = Fader(-0.5f, gui);
         Obj("Dashboard", 0, -4.5f, 0.5f, gui).Sprite("dashboard").Add<OrderAndLayer>(o => o.Order = 5);
-
 
         // ---- the train: head car, two cars following it, the tail marker, and the Train body with the cab camera ----
         var body = Obj("Train", X(ExitAhead));
@@ -97,7 +93,8 @@ public static partial class Scenes
         addon.stopFailed = Sign("StopFailed", 0, 2.5f);
         addon.engineFailed = Sign("EngineFailed", 0, 1.5f);
 
-        // ---- the track: path points (counted from the end when reversed), side and map triggers ----
+        // ---- the track: path points, side and map triggers. trainCar heads for child i of Points and,
+        // reversed, waits for the name Point(N-1-i): so the children stand in travel order, counted from the end ----
         var points = Obj("Points");
         const int count = 42;
         for (int k = 0; k < count; k++) Obj("Point" + (rev ? count - 1 - k : k + 1), X(25 + 10 * k), 0, 0, points);

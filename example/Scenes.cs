@@ -57,6 +57,15 @@ public static partial class Scenes
     public static Camera Cam(string name, float x, float y, float z, string tag = null, GameObject parent = null) =>
         Obj(name, x, y, z, parent, tag).Add<Camera>();
 
+    /// <summary>A full-screen black sprite with a ScreenFader and its text.</summary>
+    public static ScreenFader Fader(float z, GameObject parent = null)
+    {
+        var fader = Obj("Fader", 0, 0, z, parent).Add<ScreenFader>();
+        fader.sprite = fader.gameObject.Add<SpriteRenderer>(r => r.sprite = new Sprite("black"));
+        fader.text = Text("FaderText", "Loading...", 0, 0, fader.gameObject).gameObject.Add<MeshRenderer>();
+        return fader;
+    }
+
     // ---- menus ----
 
     static void Menu1()
@@ -113,9 +122,7 @@ public static partial class Scenes
     static void TitleScreen<T>(params string[] buttons) where T : MonoBehaviour, new()
     {
         var cam = Cam("GUICamera", 0, 0, -10, "MainCamera");
-        var fader = Obj("Fader", 0, 0, -1).Add<ScreenFader>();
-        fader.sprite = fader.gameObject.Add<SpriteRenderer>(r => r.sprite = new Sprite("black"));
-        fader.text = Text("FaderText", "Loading...", 0, 0, fader.gameObject).gameObject.Add<MeshRenderer>();
+        var fader = Fader(-1);
         var screen = Obj(typeof(T).Name);
         screen.Add<AudioSource>();
         var script = screen.Add<T>();
