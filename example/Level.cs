@@ -135,7 +135,7 @@ public static partial class Scenes
             for (int k = 0; k < 3; k++)
             {
                 float nx = (ExitAhead - 3 - 2 * k) * dir;
-                Obj("Node", nx, 0, 2.5f * side, root, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject.Add<Waypoint>(w => w.possibleNodes = new GameObject[4]);
+                Obj("Node", nx, 0, 2.5f * side, root, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject.Add<Waypoint>(w => w.possibleNodes = Enumerable.Repeat(w.gameObject, 4).ToArray());
                 Walker("Passenger", nx, 2.5f * side, people).Add<AI>(a => { a.exitObj = door; a.exit1 = exit; });
             }
             people.Add<PeopleSpawn>(p => p.firstStation = i == 0);
@@ -145,7 +145,6 @@ public static partial class Scenes
             if (i == 0) { firstExit = exit; firstDoor = door; }
             return root;
         }).ToArray();
-        foreach (var n in GameObject.FindGameObjectsWithTag("Node")) n.GetComponent<Waypoint>().possibleNodes = Enumerable.Repeat(n, 4).ToArray();
         updater.station = roots;
         Engine.Prefab("peoples", Obj("peoples").Sprite("crowd"));
 

@@ -119,9 +119,8 @@ public static class Player
     /// <summary>The object's position, active state and each component's public state; "NAME N" picks the N-th of that name.</summary>
     public static string Inspect(string name)
     {
-        var words = name.Split(' ');
-        int nth = words.Length > 1 && int.TryParse(words[^1], out nth) ? nth : 1;
-        if (nth > 1 || words[^1] == "1") name = string.Join(" ", words[..^1]);
+        int cut = name.LastIndexOf(' '), nth = 1;
+        if (cut > 0 && int.TryParse(name[(cut + 1)..], out var n)) (name, nth) = (name[..cut], n);
         var g = Engine.Objects(true).Where(o => o.name == name).Skip(nth - 1).FirstOrDefault();
         if (!g) return "no object named " + name;
         var s = new System.Text.StringBuilder($"{g.name} at {g.transform.position} rotation {g.transform.eulerAngles} active {g.activeInHierarchy} tag {g.tag}");
