@@ -192,7 +192,7 @@ public class Control : MonoBehaviour
 
 	/// <summary>
 	/// Level-complete path: shows the completion sprite, unlocks the next level, saves the level's
-	/// points and freezes time, with no return timer.
+	/// points and freezes time; LevelUnLock returns to Menu3 after 120 frames.
 	/// </summary>
 	public void PauseCall(){
 		Pause = true;

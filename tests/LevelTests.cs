@@ -284,6 +284,7 @@ public class LevelTests : Play
         Assert.InRange(X("PLAYER"), 177, 184);
         Assert.Equal(270, Get("PLAYER").transform.eulerAngles.y, 1);
         Level("Level1");
+        Global.right = true;
         Do("press acceleration_btn 1", "wait 400");
         Assert.False(Global.right);
     }

@@ -6,6 +6,7 @@ public class MenuTests : Play
     [Fact]
     public void TitleMenuPlayLoadsMenu2AndKeepsTheScreenAwake()
     {
+        Screen.sleepTimeout = 0;
         Boot("Menu1");
         Assert.Contains("scene Menu2", Do("tap playMenu1"));
         Assert.NotNull(Object.FindObjectOfType<ON>());

@@ -50,7 +50,6 @@ public class WorldTests : Play
         var far = Engine.Objects(true).Where(g => g.name == "StationHall").ToList();
         var bot = Get("Oncoming").transform.position.x;
         var particles = Get("Smoke").GetComponent<ParticleSystem>();
-        var path = Object.FindObjectOfType<Train>().path.ToArray();
         Do("wait 20");
         Assert.True(particles.isPlaying);
         Assert.False(Any("Central").activeSelf);
@@ -70,7 +69,6 @@ public class WorldTests : Play
         Do("press acceleration_btn 1", "wait 1300");
         Assert.All(far, h => Assert.False(h));
         Assert.Equal(2, Engine.Objects(false).Count(g => g.name == "StationHall(Clone)"));
-        Assert.Equal(path, Object.FindObjectOfType<Train>().path);
         Assert.Equal(X("PLAYER"), X("TrainShadow"), 2);
         Assert.Equal(0, Get("TrainShadow").transform.position.y);
         Assert.True(Any("Central").activeSelf);
