@@ -135,7 +135,7 @@ public static partial class Scenes
             for (int k = 0; k < 3; k++)
             {
                 float nx = (ExitAhead - 3 - 2 * k) * dir;
-                Obj("Node", nx, 0, 2.5f * side, root, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject.Add<Waypoint>(w => w.possibleNodes = Enumerable.Repeat(w.gameObject, 4).ToArray());
+                Obj("Node", nx, 0, 2.5f * side, root, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject.Add<Rigidbody>().gameObject.Add<Waypoint>(w => w.possibleNodes = Enumerable.Repeat(w.gameObject, 4).ToArray());
                 Walker("Passenger", nx, 2.5f * side, people).Add<AI>(a => { a.exitObj = door; a.exit1 = exit; });
             }
             people.Add<PeopleSpawn>(p => p.firstStation = i == 0);
@@ -198,7 +198,7 @@ public static partial class Scenes
 
         // The street: a traffic light with its crossing node, walkers heading for their marks, a conductor who respawns.
         var light = Obj("TrafficLight", X(30), 3, 40).Add<Light>().gameObject.Add<TrafficLight>().gameObject;
-        Obj("CrossingNode", X(30), 0, 38, null, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject
+        Obj("CrossingNode", X(30), 0, 38, null, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject.Add<Rigidbody>().gameObject
             .Add<Waypoint>(w => { w.trafficNode = true; w.trafficLight = light; w.manual = true; w.possibleNodes = new GameObject[4]; });
         foreach (var (x, z) in new[] { (10f, 45f), (30f, 48f) })
         {
@@ -219,7 +219,7 @@ public static partial class Scenes
         walker.Add<AI>(a => { a.exitObj = firstDoor; a.exit1 = firstExit; });
         dev.gameObject.Add<CameraGUI>(c => { c.stats = true; c.AI = Engine.Prefab("GroundWalker", walker); });
         Obj("Ground", 0, -1, -60, null, "Ground").Box(20, 1, 20).Add<MeshRenderer>();
-        Obj("GroundNode", 3, 0, -60, null, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject.Add<Waypoint>(w => w.possibleNodes = new GameObject[4]);
+        Obj("GroundNode", 3, 0, -60, null, "Node").Box(1, 1, 1).Add<MeshRenderer>().gameObject.Add<Rigidbody>().gameObject.Add<Waypoint>(w => w.possibleNodes = new GameObject[4]);
         Obj("DevTools").Add<TakeScreenshot>();
         var tester = Obj("AnimTester", 0, 0, -80);
         tester.Add<TestAnim>(t => t.animator = tester.Add<Animator>());

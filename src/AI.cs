@@ -94,9 +94,11 @@ public class AI : MonoBehaviour
         if (tempNode != null)
         {
             curNode = tempNode;
+            transform.position = tempPos;
+            // The agent takes calls only while its object is active.
+            gameObject.SetActive(true);
             agent.Resume();
             agent.SetDestination(curNode.transform.position);
-            transform.position = tempPos;
         }
         else
             StartC();
@@ -177,7 +179,9 @@ public class AI : MonoBehaviour
             if (doesActions && curNode.GetComponent<Waypoint>().actionNode)
                 StartCoroutine(DoAction());
             curNode = FindNewNode();
-            agent.SetDestination(curNode.transform.position);
+            // A null node is replaced by tempNode on the next frame.
+            if (curNode != null)
+                agent.SetDestination(curNode.transform.position);
             newNode = null;
         }
 
@@ -207,9 +211,11 @@ public class AI : MonoBehaviour
 
     public GameObject FindStartNode()
     {
-        // Returns the last node in search order that lies within 5 units, or this object itself if
+        // Returns the last node in search order that lies within 5 units, or the nearest node if
         // none is that close.
         GameObject closest = gameObject;
+        GameObject nearest = gameObject;
+        float nearestDistance = Mathf.Infinity;
         GameObject[] nodes = GameObject.FindGameObjectsWithTag("Node");
 
         float nodeDistance = 5;
@@ -220,9 +226,14 @@ public class AI : MonoBehaviour
             float distance = Vector3.Distance(nodes[i].transform.position, position);
             if (distance < nodeDistance)
                 closest = nodes[i];
+            if (distance < nearestDistance)
+            {
+                nearest = nodes[i];
+                nearestDistance = distance;
+            }
         }
 
-        return closest;
+        return closest != gameObject ? closest : nearest;
     }
 
     IEnumerator DoAction()

@@ -285,7 +285,7 @@ public class Control : MonoBehaviour
 
             // Outside stations the camera toggles between the cab view (camN 1, train body hidden)
             // and the outside view (camN 0).
-            if(UI.button == "camera_btn" && UI.butt == 1)
+            if(UI.button == "camera_btn" && UI.butt == 1 && !Stantion)
             {
                 snd.clip = Butt;
                 snd.Play();
@@ -303,6 +303,7 @@ public class Control : MonoBehaviour
                 else if(camN == 1)
                 {
                     Cabin.SetActive(false);
+                    Train.GetComponent<Renderer>().enabled = true;
                     cam.transform.localPosition = new Vector3(10.26f, 1.8f, 0.5f);
                     cam.transform.localEulerAngles = new Vector3(10f, 270f, 0);
                     cam.nearClipPlane = 0.3f;

@@ -62,10 +62,11 @@ public class MapStation : MonoBehaviour {
 	{
 		vPosTemp = trPlayer.position;
 		// kmData holds entries separated by '*', each "index|name|km"; the km value is parsed with
-		// the current culture.
-		string[] d = kmData.Split('*');
+		// the current culture. Segments without '|', such as the start position that record mode
+		// appends, are skipped.
+		string[] d = System.Array.FindAll(kmData.Split('*'), e => e.Contains("|"));
 		
-		if(d[0] != string.Empty)
+		if(d.Length > 0)
 			stations = new Station[d.Length];
 
 
@@ -180,6 +181,8 @@ public class MapStation : MonoBehaviour {
 			currKM += Vector3.Distance(trPlayer.position, vPosTemp);
 			vPosTemp = trPlayer.position;
 		}
+		else
+			vPosTemp = trPlayer.position;
 	}
 	
 	/// <summary>

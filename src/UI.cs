@@ -34,6 +34,12 @@ public class UI : MonoBehaviour
                         RaycastHit hit;
                         Ray ray = GUICam.ScreenPointToRay(new Vector3(i.position.x, i.position.y, -100));
                         Physics.Raycast(ray, out hit);
+                        if (hit.collider != null)
+                        {
+                            x = hit.point.x;
+                            y = hit.point.y;
+                            button = hit.collider.name;
+                        }
                         if (hit.collider != null && Click == 0)
                         {
                             Click = 1;

@@ -108,7 +108,7 @@ public class Waypoint : MonoBehaviour {
 	            }
         }
  
-        if (noCollisions == false)
+        if (noCollisions == true)
 			{
 				GetComponent<Rigidbody>().detectCollisions = false;
 			}

@@ -17,11 +17,10 @@ public class respawn : MonoBehaviour
 						// prefab needs at least as many entries.
 						for (int s=0; s<stations.Length; s++) {
 								Destroy (stations [s]);
-								Instantiate (prefab [s]);
+								// The next pass destroys the new copies. A search here would still
+								// find the old stations, which go only at the end of the frame.
+								stations [s] = (GameObject)Instantiate (prefab [s]);
 						}
-						stations = null;
-						// Search again so the next pass destroys the new copies.
-						stations = GameObject.FindGameObjectsWithTag ("Station");
 				}
 		}
 }

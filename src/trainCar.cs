@@ -25,7 +25,8 @@ public class trainCar : MonoBehaviour {
 	public AudioSource audiost;
 	int timesnd;
 	bool sndbrk;
-	bool playsndst;
+	// The first start from rest plays the start sound; each sound then arms the other.
+	bool playsndst = true;
 
     private Transform myTr;
 

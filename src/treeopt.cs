@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 public class treeopt : MonoBehaviour
 {
@@ -42,7 +43,8 @@ public class treeopt : MonoBehaviour
 		void Update ()
 		{
 				if (gos.Length > 1000) {
-						gos = GameObject.FindGameObjectsWithTag ("TREE");
+						// The tag search finds active trees only, so the listed ones are kept and new ones added.
+						gos = gos.Where (g => g != null).Union (GameObject.FindGameObjectsWithTag ("TREE")).ToArray ();
 						Debug.Log (gos.Length);
 				}
 				// Checks at most eleven trees per frame, so the whole list is covered over several
@@ -50,7 +52,8 @@ public class treeopt : MonoBehaviour
 				for (int i=0; i<=10; i++) {
 						if (x + i >= gos.Length) {
 								i = 1000;
-								x = 0;
+								// The step below brings x back to 0, so the next pass starts at the first tree.
+								x = -10;
 						} else if (gos [x + i] != null) {
 								if (Vector3.Distance (gos [x + i].transform.position, player.transform.position) < dist) {
 										gos [x + i].SetActive (true);

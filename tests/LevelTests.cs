@@ -27,6 +27,7 @@ public class LevelTests : Play
         Assert.Equal(1, Get("Icon_acceleration").transform.localPosition.y, 2);
         Do("wait 900", "release");
         Assert.True(Speed > -2, "speed eases up");
+        Assert.Equal(1, Get("StartSound").GetComponent<AudioSource>().plays);
         Assert.True(X("PLAYER") > X("Point2"));
         Assert.Equal(0, Get("PLAYER").transform.position.z, 2);
         Assert.Equal(X("PLAYER") - 6, X("tt11"), 1);
@@ -36,6 +37,7 @@ public class LevelTests : Play
         Do("wait 500", "release");
         Assert.Equal(-2.5f, Speed);
         Assert.Equal("0km/h", Text("Pointer"));
+        Assert.Equal(1, Get("BrakeSound").GetComponent<AudioSource>().plays);
     }
 
     [Fact]
@@ -94,16 +96,16 @@ public class LevelTests : Play
     {
         Level("Level1");
         var control = Control.control;
-        // At a station the button goes through the outside toggle first, which takes the press, so
-        // the view switches between the first two station cameras.
+        // At a station the view cycles from the second station camera over all three.
         Do("tap camera_btn");
-        Assert.Equal(0, control.camN);
+        Assert.Equal(2, control.camN);
+        Near(Get("camst3").transform.position, control.cam.transform.position);
+        Do("tap camera_btn");
         Near(Get("camst1").transform.position, control.cam.transform.position);
-        Do("tap camera_btn");
-        Near(Get("camst2").transform.position, control.cam.transform.position);
         Do("press acceleration_btn 1", "wait 650", "release", "tap camera_btn");
         Assert.Equal(0, control.camN);
         Assert.False(Get("Cabin"));
+        Assert.True(Shown("Train"));
         Do("tap camera_btn");
         Assert.Equal(1, control.camN);
         Assert.True(Get("Cabin"));
@@ -258,6 +260,11 @@ public class LevelTests : Play
         Assert.StartsWith("0|Park|0*1|Central|19", line);
         Assert.Contains("*2|Depot|39", line);
         Assert.Contains("-(15.0000000, 0.0000000, 0.0000000)", line);
+        // the recorded line, start position included, read back as a map's data
+        var copy = ((GameObject)Object.Instantiate(map.gameObject)).GetComponent<MapStation>();
+        copy.kmData = line;
+        Do("wait");
+        Assert.Equal(new[] { "Park", "Central", "Depot" }, copy.stations.Select(st => st.name));
     }
 
     [Fact]
@@ -293,6 +300,17 @@ public class LevelTests : Play
     public void StationPeopleAppearBeforeTheStationAndVanishAfterIt()
     {
         Level("Level1");
+        // a passenger that must not go back, on a line of two nodes: each end's only neighbour is the other
+        var log = new StringWriter();
+        Engine.log = log;
+        var passenger = Under<AI>("Park")[0];
+        var (end, other) = (passenger.curNode, Under<Waypoint>("Park")[1].gameObject);
+        end.GetComponent<Waypoint>().possibleNodes = new[] { other };
+        other.GetComponent<Waypoint>().possibleNodes = new[] { end };
+        passenger.transform.position = end.transform.position;
+        passenger.dontBackTrack = true;
+        Do("wait 302");
+        Assert.DoesNotContain("Error", log.ToString());
         Assert.All(Under<AI>("Park"), ai => Assert.True(ai.gameObject.activeSelf));
         Assert.All(Under<AI>("Central"), ai => Assert.False(ai.gameObject.activeSelf));
         Do("press acceleration_btn 1", "wait 1200");

@@ -37,7 +37,7 @@ public class ProgressTests : Play
         Level("Level1");
         var nodes = Under<Waypoint>("Park");
         Assert.Equal(3, nodes.Length);
-        Assert.All(nodes, n => Assert.False(n.GetComponent<Renderer>().enabled));
+        Assert.All(nodes, n => Assert.False(n.GetComponent<Renderer>().enabled || n.GetComponent<Rigidbody>().detectCollisions));
         var middle = nodes[1];
         Assert.Same(nodes[0].gameObject, middle.possibleNodes[2]);
         Assert.Same(nodes[2].gameObject, middle.possibleNodes[3]);

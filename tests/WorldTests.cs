@@ -72,7 +72,21 @@ public class WorldTests : Play
         Assert.Equal(X("PLAYER"), X("TrainShadow"), 2);
         Assert.Equal(0, Get("TrainShadow").transform.position.y);
         Assert.True(Any("Central").activeSelf);
+        // entering the respawn trigger again replaces the copies once more
+        Get("Respawn").transform.position = Get("PLAYER").transform.position;
+        Do("wait 2");
+        Assert.Equal(2, Engine.Objects(false).Count(g => g.name == "StationHall(Clone)"));
         Until(() => !particles.isPlaying, 800);
+        // past 1000 trees, the ones switched off by distance come back on as the player nears
+        var thinner = ((GameObject)Object.Instantiate(Get("TreeThinner"))).GetComponent<treeopt>();
+        thinner.player = new GameObject("Spot");
+        var grove = Enumerable.Range(0, 1001).Select(k => new GameObject("GroveTree") { tag = "TREE" }).ToList();
+        grove.ForEach(t => t.transform.position = new Vector3(1000, 0, 0));
+        Do("wait 2");
+        Assert.All(grove, t => Assert.False(t.activeSelf));
+        thinner.player.transform.position = new Vector3(1000, 0, 0);
+        Do("wait 120");
+        Assert.All(grove, t => Assert.True(t.activeSelf));
     }
 
     [Fact]
@@ -90,6 +104,10 @@ public class WorldTests : Play
         Do("tap Ground");
         Assert.Equal(2, overlay.y);
         Assert.True(Get("GroundWalker(Clone)"));
+        // a walker spawned more than 5 units from every node heads for the nearest one
+        Get("GroundNode").transform.position += new Vector3(10, 0, 0);
+        Do("tap Ground", "wait 2");
+        Assert.Same(Get("GroundNode"), Engine.Objects(false).Last(g => g.name == "GroundWalker(Clone)").GetComponent<AI>().curNode);
         Assert.Equal(1, Get("AnimTester").GetComponent<Animator>().parameters["switch"]);
         Assert.Contains("sphere red at (200.00, 2.00, 0.00) radius 1", Engine.gizmos);
     }
