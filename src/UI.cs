@@ -39,10 +39,10 @@ public class UI : MonoBehaviour
                             x = hit.point.x;
                             y = hit.point.y;
                             button = hit.collider.name;
-                        }
-                        if (hit.collider != null && Click == 0)
-                        {
-                            Click = 1;
+                            if (Click == 0)
+                            {
+                                Click = 1;
+                            }
                         }
                     }
                     else if (Click == 1)
