@@ -19,14 +19,14 @@ public class CameraGUI : MonoBehaviour {
 	public void Awake()
 
 	{
-		GameObject[] zzz = GameObject.FindGameObjectsWithTag("Node"); 
-		foreach (GameObject rou in zzz )
+		GameObject[] nodes = GameObject.FindGameObjectsWithTag("Node"); 
+		foreach (GameObject node in nodes )
 			{
 				x += 1 ;
 			}
 		
-		GameObject[] qqq = GameObject.FindGameObjectsWithTag("Player"); 
-		foreach (GameObject rou in qqq )
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player"); 
+		foreach (GameObject player in players )
         {
              y += 1;
         }
@@ -59,9 +59,7 @@ public class CameraGUI : MonoBehaviour {
 
 	void OnGUI()
 	{
-        // Screen.width is halved seven times with integer division, about width / 128. For a width
-        // of 1920 this gives 15.
-        if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 5, 125, 20), "Next Scene"))
+        if (GUI.Button(new Rect(Screen.width / 128, 5, 125, 20), "Next Scene"))
         {
             Application.LoadLevel(nextScene);
         }
@@ -69,13 +67,13 @@ public class CameraGUI : MonoBehaviour {
         if (stats)
         {
 
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 35, 200, 20), "# if nodes = " + x + " "))
+            if (GUI.Button(new Rect(Screen.width / 128, 35, 200, 20), "# if nodes = " + x + " "))
             {
             }
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 65, 200, 20), "# if AI = " + y + " "))
+            if (GUI.Button(new Rect(Screen.width / 128, 65, 200, 20), "# if AI = " + y + " "))
             {
             }
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 95, 200, 20), "Left click to spawn more AI"))
+            if (GUI.Button(new Rect(Screen.width / 128, 95, 200, 20), "Left click to spawn more AI"))
             {
             }
         }
