@@ -18,21 +18,21 @@ public class UI : MonoBehaviour
 
     /// <summary>
     /// A press sets Click to 1. The first frame without a press after that sets butt to 1, so
-    /// buttons fire on release. The next idle frame clears button and butt. With a mouse, any u0
+    /// buttons fire on release. The next idle frame clears button and butt. With a mouse, any mode
     /// other than 0 only refreshes x and y.
     /// </summary>
-    public static void ButtonPick(Camera GUICam, int u0)
+    public static void ButtonPick(Camera GUICam, int mode)
     {
         if (TouchPad)
         {
-            if (u0 == 0)
+            if (mode == 0)
             {
-                foreach (Touch i in Input.touches)
+                foreach (Touch touch in Input.touches)
                 {
-                    if (i.phase != TouchPhase.Ended && i.phase != TouchPhase.Canceled)
+                    if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
                     {
                         RaycastHit hit;
-                        Ray ray = GUICam.ScreenPointToRay(new Vector3(i.position.x, i.position.y, -100));
+                        Ray ray = GUICam.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, -100));
                         Physics.Raycast(ray, out hit);
                         if (hit.collider != null)
                         {
@@ -64,7 +64,7 @@ public class UI : MonoBehaviour
         }
         else
         {
-            if (u0 == 0)
+            if (mode == 0)
             {
                 if (Input.GetMouseButton(0))
                 {
