@@ -3,74 +3,72 @@ using UnityEngine;
 public class Button : MonoBehaviour {
 	
 	
-	int e;
-	float t;
+	int state;
+	float time;
 
-	float angle = 1;
+	float lastScale = 1;
 		
 	public float scaleNorm = 1f;
 	public float scaleMin = 0.85f;
 	
 	/// <summary>
-	/// Press animation: e 2 shrinks the scale by |sin| until it would grow again, then holds at
-	/// scaleMin. After release, e 1 grows back and snaps to scaleNorm.
+	/// Press animation: state 2 shrinks the scale by |sin| until it would grow again, then holds at
+	/// scaleMin. After release, state 1 grows back and snaps to scaleNorm.
 	/// </summary>
 	void Update()
 	{
 
-		int br = 0;
+		int pressed = 0;
 
 		if(name == UI.button)
 		{
-			if(e == 0)
-				e = 2;
+			if(state == 0)
+				state = 2;
 
-			br = 1;
+			pressed = 1;
 
 		}
 
-		if(e == 2)
+		if(state == 2)
 		{
-			t += 20 * Time.deltaTime;
-			float r = 0;
-			r = Mathf.Abs(
-				Mathf.Sin(t)) 
+			time += 20 * Time.deltaTime;
+			float r = Mathf.Abs(
+				Mathf.Sin(time)) 
 				* -0.15f 
 				+ scaleNorm;
 
-			if(r > angle)
+			if(r > lastScale)
 			{
 				transform.localScale = new Vector3(scaleMin, scaleMin, 1);
-				t = 0;
-				e = 1;
+				time = 0;
+				state = 1;
 				
 
 			}
 			else{
 			transform.localScale = new Vector3(r, r, 1);
-			angle = r;
+			lastScale = r;
 		}
 		
 		}
-		else if(e == 1 && br != 1)
+		else if(state == 1 && pressed != 1)
 		{
-			t += 20 * Time.deltaTime;
-			float r = 0;
-			r = Mathf.Abs(
-				Mathf.Cos(t)) 
+			time += 20 * Time.deltaTime;
+			float r = Mathf.Abs(
+				Mathf.Cos(time)) 
 				* -0.15f 
 				+ scaleNorm;
 
-			if(r < angle)
+			if(r < lastScale)
 			{
 				transform.localScale = new Vector3(scaleNorm, scaleNorm, scaleNorm);
-				t = 0;
-				e = 0;
-				angle = 1;
+				time = 0;
+				state = 0;
+				lastScale = 1;
 			}
 			else{
 			transform.localScale = new Vector3(r, r, 1);
-			angle = r;
+			lastScale = r;
 		}
 
 		}
