@@ -25,8 +25,8 @@ public class CharHit : MonoBehaviour {
 		{
 			Control.score += 10;
 			GameObject go = (GameObject)Instantiate(Resources.Load("Respavn", typeof(GameObject)));
-			go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z); 
-			go.transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z); 
+			go.transform.position = transform.position; 
+			go.transform.eulerAngles = transform.eulerAngles; 
 			res = go.GetComponent<Respavn>();
 			res.reP = reP;
 			res.reR = reR;

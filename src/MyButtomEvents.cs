@@ -13,7 +13,7 @@ public class MyButtomEvents : MonoBehaviour
 	{
 
 		// Keeps the device screen from dimming during play.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		scoreadd = PlayerPrefs.GetInt("score",0);
 		// Score text is written only on Menu2, so Score must be assigned there.
 		if (Application.loadedLevelName == "Menu2")

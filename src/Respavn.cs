@@ -28,8 +28,8 @@ public class Respavn : MonoBehaviour
 		{
 
 			GameObject clone = (GameObject)Instantiate(Resources.Load(objname, typeof(GameObject)));
-			clone.transform.position = new Vector3(reP.x, reP.y, reP.z);
-			clone.transform.eulerAngles = new Vector3(reR.x, reR.y, reR.z);
+			clone.transform.position = reP;
+			clone.transform.eulerAngles = reR;
 			clone.name = objname;
 			clone.GetComponent<AI>().exitObj = tempExitObj.gameObject;
 			Destroy(gameObject);

@@ -12,8 +12,7 @@ public class Screen1 : MonoBehaviour
         // Reuses an existing "Music_intro" so the track is not doubled. Otherwise it is
         // instantiated and renamed, since Instantiate appends "(Clone)" and the next Find would
         // miss it.
-        GameObject music = null;
-        music = GameObject.Find("Music_intro");
+        GameObject music = GameObject.Find("Music_intro");
         if (music == null)
         {
             music = (GameObject)Instantiate(Resources.Load("Music_intro", typeof(GameObject)));

@@ -11,12 +11,10 @@ public class Screen3 : MonoBehaviour
     void Start()
     {
         // Removes the gameplay music first, so only the intro track plays on this screen.
-        GameObject music = null;
-        music = GameObject.Find("Music_play");
+        GameObject music = GameObject.Find("Music_play");
         if (music != null)
         {
-            Destroy(music.gameObject);
-            music = null;
+            Destroy(music);
         }
 
         music = GameObject.Find("Music_intro");

@@ -30,8 +30,6 @@ public class Train : MonoBehaviour
 	void Start()
 	{
 		speedmax = 300f;
-		MyComparer mc = new MyComparer();
-
 		// GetComponentsInChildren includes "Points" itself at index 0, so path[i] holds child i+1.
 		// Colliders go on "Points" and on every child except the last.
 		path4train = GameObject.Find("Points").GetComponentsInChildren<Transform >();

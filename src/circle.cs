@@ -12,7 +12,7 @@ public class circle : MonoBehaviour {
 			// object's position.
 			for (int i=748;i < FindObjectOfType<Train>().path.Length;i++ )
 			{
-				FindObjectOfType<Train>().path[i] = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
+				FindObjectOfType<Train>().path[i] = transform.position;
 			}
 		}
 	}
