@@ -19,9 +19,9 @@ public class Hide : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		float dd = Vector3.Distance(player.transform.position, transform.position);
+		float distance = Vector3.Distance(player.transform.position, transform.position);
 
-		if (dd > distanceMin)
+		if (distance > distanceMin)
 		{
 			GetComponent<Renderer>().enabled = false;
 		}

@@ -21,8 +21,8 @@ public class Hide1 : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		float dd = Vector3.Distance(target.transform.position, transform.position);
-		if (dd > distanceMin)
+		float distance = Vector3.Distance(target.transform.position, transform.position);
+		if (distance > distanceMin)
 		{
 		}
 	}

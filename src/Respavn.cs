@@ -22,9 +22,9 @@ public class Respavn : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		float dd = Vector3.Distance(target.transform.position, transform.position);
+		float distance = Vector3.Distance(target.transform.position, transform.position);
 
-		if (dd > distanceMin)
+		if (distance > distanceMin)
 		{
 
 			GameObject clone = (GameObject)Instantiate(Resources.Load(objname, typeof(GameObject)));
