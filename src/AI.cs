@@ -25,7 +25,7 @@ public class AI : MonoBehaviour
     public int stateAnim;
 
     private GameObject tempNode;
-    private Transform trTrain4;
+    private Transform trTrainCar;
 	private GameObject preNode;
 	private GameObject newNode;
 
@@ -78,7 +78,7 @@ public class AI : MonoBehaviour
         
         // Random.Range(1, 3) yields 1 or 2, so the lookup is "tt11" or "tt22".
         int tempEx = Random.Range(1, 3) * 11;
-        trTrain4 = GameObject.Find("tt" + tempEx).transform;
+        trTrainCar = GameObject.Find("tt" + tempEx).transform;
 
 
         randomDistCur = randDistNode[Random.Range(0, randDistNode.Length)];
@@ -126,7 +126,7 @@ public class AI : MonoBehaviour
         // units.
         if (Vector3.Distance(curNode.transform.position, myTr.position) > randomDistCur)
         {
-            // Toward the exit, the passenger walks only within distMoveToS of trTrain4. That range
+            // Toward the exit, the passenger walks only within distMoveToS of trTrainCar. That range
             // starts at 40, becomes 9 after Activate and 30 once walking starts.
             if (curNode != exitObj)
             {
@@ -140,7 +140,7 @@ public class AI : MonoBehaviour
                 agent.speed = 0; speed = 0;
             }
             else
-                if (Vector3.Distance(myTr.position, trTrain4.position) < distMoveToS)
+                if (Vector3.Distance(myTr.position, trTrainCar.position) < distMoveToS)
                 {
                     if (Time.frameCount % 300 == 1)
                     {
